@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// No members.
+/// </summary>
+public class CannnonScript : MonoBehaviour {
+
+
+
+
+}
