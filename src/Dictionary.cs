@@ -33,10 +33,10 @@ public class Dictionary : MonoBehaviour
         if(!MakeTypingBoard.isObjectWords) {
             for (int i = 0; i < MakeTypingBoard.wordSize; i++)
             {
+                // Each word starts afresh and becomes five random characters.
+                randomWords[i] = "";
                 for (int j = 0; j < 5; j++)
                 {
-                    // Elements start as null, and appending to null yields just the new character,
-                    // so each word becomes five random characters.
                     randomWords[i] += MakeTypingBoard.typingStrings[Random.Range(0, 75)];
                 }
             }

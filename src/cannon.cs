@@ -102,9 +102,8 @@ public class cannon : MonoBehaviour {
 			{
 				SendMessage("Push");
 			}
-			// Indexed by pausePushCount, but times are stored under totalpushcount; the two
-			// counters differ once a resume press has been swallowed.
-			if(pausePushCount > 3 && (pushtime[pausePushCount] - pushtime[pausePushCount - 3]) < 4)
+			// Four presses within four seconds, counted afresh after a resume, open the pause menu.
+			if(pausePushCount > 3 && (pushtime[totalpushcount] - pushtime[totalpushcount - 3]) < 4)
 			{
 				isPause = true;
 				if(Log)
