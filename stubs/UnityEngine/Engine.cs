@@ -45,7 +45,9 @@ namespace UnityEngine
 		class Routine { public MonoBehaviour owner; public IEnumerator it; public float resumeAt; public int resumeFrame; }
 
 		/// <summary>Unity's runtime carries Shift-JIS; .NET needs its code-pages provider for it.</summary>
+#pragma warning disable CA2255
 		[ModuleInitializer]
+#pragma warning restore CA2255
 		internal static void Init() => Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 
 		/// <summary>Forgets every object, timer, input and setting, as a new start of the player.</summary>

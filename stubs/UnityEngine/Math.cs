@@ -71,7 +71,7 @@ namespace UnityEngine
 				float ey, ez;
 				if (Math.Abs(r12) < 0.99999f) { ey = (float)Math.Atan2(r02, r22); ez = (float)Math.Atan2(r10, r11); }
 				else { ey = (float)Math.Atan2(-r20, r00); ez = 0; }
-				float Deg(float rad) { float d = rad * Mathf.Rad2Deg % 360; return d < 0 ? d + 360 : d; }
+				float Deg(float rad) { float d = rad * Mathf.Rad2Deg % 360; return d < 0 ? d + 360 : d + 0f; }
 				return new Vector3(Deg(ex), Deg(ey), Deg(ez));
 			}
 		}
