@@ -86,7 +86,9 @@ public class TorideStageTests : HostTest
 		Run("press", "press", "press", "press", "wait 2.5");
 		Assert.True(Shown("PauseTitle"));
 		Assert.Equal(-114, Find("PauseArrow").transform.localPosition.y);
-		Run("press");
+		// The press goes down here; its release would then be read by the title itself.
+		Engine.ButtonsDown.Add("Fire1");
+		Engine.Frame();
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Empty(Engine.Errors);
 	}
