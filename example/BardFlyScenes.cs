@@ -9,7 +9,7 @@ public static class BardFlyScenes
 		var button = new GameObject("StartButton");
 		button.AddComponent<AudioSource>();
 		var start = button.AddComponent<button1>();
-		start.audioClip1 = Clip("start");
+		start.audioClip1 = Host.Clip("start");
 		start.scenename = "Main";
 	}
 
@@ -17,7 +17,7 @@ public static class BardFlyScenes
 	{
 		var player = new GameObject("Player") { tag = "Player" };
 		player.AddComponent<Rigidbody2D>();
-		player.AddComponent<AudioSource>().clip = Clip("jump");
+		player.AddComponent<AudioSource>().clip = Host.Clip("jump");
 		var bird = player.AddComponent<BardFly>();
 		bird.Log = true;
 		new GameObject("scorePanel").AddComponent<Image>();
@@ -54,9 +54,7 @@ public static class BardFlyScenes
 	static void Half(GameObject pipe, string name, float y)
 	{
 		var half = Part(pipe, name, y);
-		half.AddComponent<AudioSource>().clip = Clip("hit");
+		half.AddComponent<AudioSource>().clip = Host.Clip("hit");
 		half.AddComponent<HitSound>();
 	}
-
-	static AudioClip Clip(string name) => AudioClip.Create(name, 22050, 1, 44100, false);
 }

@@ -59,20 +59,16 @@ public static class Host
 				for (int i = (int)Math.Round(Number(words[1]) * 60); i > 0 && !Engine.Quitted; i--) Engine.Frame();
 				break;
 			case "hit":
-				Engine.Hit(Find(words[1]), Find(words[2]));
-				Engine.Frame();
+				Engine.Frame(() => Engine.Hit(Find(words[1]), Find(words[2])));
 				break;
 			case "pass":
-				Engine.Pass(Find(words[1]), Find(words[2]));
-				Engine.Frame();
+				Engine.Frame(() => Engine.Pass(Find(words[1]), Find(words[2])));
 				break;
 			case "click":
-				Find(words[1]).SendMessage(words[2], words.Length > 3 ? Argument(words[3]) : null);
-				Engine.Frame();
+				Engine.Frame(() => Find(words[1]).SendMessage(words[2], words.Length > 3 ? Argument(words[3]) : null));
 				break;
 			case "slide":
-				Find(words[1]).GetComponent<UnityEngine.UI.Slider>().value = Number(words[2]);
-				Engine.Frame();
+				Engine.Frame(() => Find(words[1]).GetComponent<UnityEngine.UI.Slider>().value = Number(words[2]));
 				break;
 			case "show":
 				Console.Write(words.Length > 1 ? Show(words[1]) : Show());
@@ -107,6 +103,9 @@ public static class Host
 				s += $"  {script.GetType().Name}.{f.Name} = {f.GetValue(script)}\n";
 		return s;
 	}
+
+	/// <summary>A blank placeholder sound of the given length.</summary>
+	public static AudioClip Clip(string name, float seconds = 0.5f) => AudioClip.Create(name, (int)(44100 * seconds), 1, 44100, false);
 
 	static GameObject Find(string name) => GameObject.Find(name);
 

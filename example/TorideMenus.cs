@@ -35,12 +35,12 @@ public static partial class TorideScenes
 	}
 
 	static void MenuSound(GameObject cursor) =>
-		cursor.AddComponent<AudioSource>().clip = AudioClip.Create("select", 22050, 1, 44100, false);
+		cursor.AddComponent<AudioSource>().clip = Host.Clip("select");
 
 	static void MenuBgm()
 	{
 		var bgm = new GameObject("bgm");
-		bgm.AddComponent<AudioSource>().clip = AudioClip.Create("bgm", 44100 * 60, 1, 44100, false);
+		bgm.AddComponent<AudioSource>().clip = Host.Clip("bgm", 60);
 		bgm.AddComponent<bgmswitch>();
 	}
 

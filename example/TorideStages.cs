@@ -67,7 +67,7 @@ public static partial class TorideScenes
 		Picture("Panel", false);
 		var arrow = Picture("PauseArrow", false).gameObject;
 		arrow.AddComponent<PauseScript>();
-		arrow.AddComponent<AudioSource>().clip = AudioClip.Create("pause", 22050, 1, 44100, false);
+		arrow.AddComponent<AudioSource>().clip = Host.Clip("pause");
 		Label("PauseTitle", "ポーズ", false);
 		Label("PauseText", "ゲームにもどる\nタイトルにもどる", false);
 
@@ -105,7 +105,7 @@ public static partial class TorideScenes
 		new GameObject("landdot").transform.SetParent(line.transform, false);
 
 		var bgm = new GameObject("bgm");
-		bgm.AddComponent<AudioSource>().clip = AudioClip.Create("bgm", 22050, 1, 44100, false);
+		bgm.AddComponent<AudioSource>().clip = Host.Clip("bgm", 60);
 		bgm.AddComponent<bgmswitch>();
 	}
 }

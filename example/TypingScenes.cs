@@ -8,7 +8,7 @@ public static class TypingScenes
 	public static void Menu()
 	{
 		var start = new GameObject("StartButton");
-		start.AddComponent<AudioSource>().clip = Clip("start");
+		start.AddComponent<AudioSource>().clip = Host.Clip("start");
 		start.AddComponent<Button>();
 		Slider("SpeedSlider", 0);
 		Slider("WordSlider", 1);
@@ -16,7 +16,7 @@ public static class TypingScenes
 
 	public static void Board()
 	{
-		new GameObject("Main Camera").AddComponent<AudioSource>().clip = Clip("bgm");
+		new GameObject("Main Camera").AddComponent<AudioSource>().clip = Host.Clip("bgm", 60);
 		new GameObject("EndText").AddComponent<Text>().enabled = false;
 		using (var words = new StreamReader(typeof(TypingScenes).Assembly.GetManifestResourceStream("Dictionary.txt")))
 			new GameObject("Dictionary").AddComponent<Dictionary>().resouce = new TextAsset(words.ReadToEnd());
@@ -31,7 +31,7 @@ public static class TypingScenes
 		board.AddComponent<AudioSource>();
 		board.AddComponent<MakeLog>();
 		var make = board.AddComponent<MakeTypingBoard>();
-		make.AudioClips = new[] { Clip("right"), Clip("column"), Clip("clear") };
+		make.AudioClips = new[] { Host.Clip("right"), Host.Clip("column"), Host.Clip("clear") };
 		make.ButtonPrefab = Engine.Prefab(cell);
 		make.ThemeGameObject = Engine.Prefab(theme);
 	}
@@ -51,6 +51,4 @@ public static class TypingScenes
 		go.AddComponent<RectTransform>();
 		return go;
 	}
-
-	static AudioClip Clip(string name) => AudioClip.Create(name, 22050, 1, 44100, false);
 }

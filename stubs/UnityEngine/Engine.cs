@@ -97,9 +97,11 @@ namespace UnityEngine
 			return go;
 		}
 
-		/// <summary>Runs one frame of dt seconds with the input set for it.</summary>
-		public static void Frame(float dt = 1f / 60)
+		/// <summary>Runs one frame of 1/60 s with the input set for it. The host's events (a click,
+		/// a drag, a collision) come after Start, before FixedUpdate and Update.</summary>
+		public static void Frame(Action events = null)
 		{
+			const float dt = 1f / 60;
 			Time.frameCount++;
 			Time.realtimeSinceStartup += dt;
 			Time.deltaTime = dt * Time.timeScale;
@@ -109,6 +111,7 @@ namespace UnityEngine
 
 			foreach (var b in Behaviours())
 				if (!b.started && b.enabled && b.Alive) { b.started = true; Call(b, "Start"); }
+			events?.Invoke();
 
 			while (Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
 			{
