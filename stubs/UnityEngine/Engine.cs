@@ -159,9 +159,12 @@ namespace UnityEngine
 			if (message == "OnCollisionEnter") Broadcast(self, "OnCollisionEnter2D", new Collision2D(other));
 		}
 
-		static void Broadcast(GameObject go, string message, object arg)
+		/// <summary>Calls the message on every script of the object; false when none has it.</summary>
+		internal static bool Broadcast(GameObject go, string message, object arg)
 		{
-			foreach (var b in go.components.OfType<MonoBehaviour>().ToList()) Send(b, message, arg);
+			bool found = false;
+			foreach (var b in go.components.OfType<MonoBehaviour>().ToList()) found |= Send(b, message, arg);
+			return found;
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours() =>

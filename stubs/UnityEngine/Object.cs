@@ -86,10 +86,7 @@ namespace UnityEngine
 		/// <summary>Calls the method, public or private, on every script of the object.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{
-			bool found = false;
-			foreach (var c in components.OfType<MonoBehaviour>().ToList())
-				found |= Engine.Send(c, methodName, value);
-			if (!found) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			if (!Engine.Broadcast(this, methodName, value)) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 	}
 
