@@ -32,6 +32,7 @@ public static class Host
 	{
 		Engine.Reset();
 		(Engine.Scenes, Engine.SceneNames) = Games[game];
+		if (game == "toride") Physics.gravity = new Vector3(0, -30, 0); // Toride's project setting, as forecast.cs draws it
 		Engine.LoadLevel(scene);
 	}
 

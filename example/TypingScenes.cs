@@ -17,7 +17,9 @@ public static class TypingScenes
 	public static void Board()
 	{
 		new GameObject("Main Camera").AddComponent<AudioSource>().clip = Host.Clip("bgm", 60);
-		new GameObject("EndText").AddComponent<Text>().enabled = false;
+		var end = new GameObject("EndText").AddComponent<Text>();
+		end.text = "おわり";
+		end.enabled = false;
 		using (var words = new StreamReader(typeof(TypingScenes).Assembly.GetManifestResourceStream("Dictionary.txt")))
 			new GameObject("Dictionary").AddComponent<Dictionary>().resouce = new TextAsset(words.ReadToEnd());
 

@@ -21,6 +21,15 @@ public class TorideStageTests : HostTest
 		cannon.isPauseback = false;
 	}
 
+	/// <summary>Starts the stage, then loads it again with Random seeded, so its terrain and the
+	/// enemy's aim come out alike each run.</summary>
+	static void Start(int scene)
+	{
+		Host.Start("toride", scene);
+		Random.InitState(0);
+		Engine.LoadLevel(scene);
+	}
+
 	/// <summary>Aims at 45° for two seconds, then starts the gauge and fires at once.</summary>
 	static void Fire() => Run("wait 2", "press", "press");
 
@@ -31,7 +40,7 @@ public class TorideStageTests : HostTest
 	[Fact]
 	public void BarrelSwingsGaugeRunsAndBothSidesFire()
 	{
-		Host.Start("toride", 1);
+		Start(1);
 		Run("wait 2");
 		Assert.Equal(315, Find("Player").transform.eulerAngles.z, 1);
 		Assert.Equal("角度45.0°強さ0", Text("powerText"));
@@ -44,13 +53,16 @@ public class TorideStageTests : HostTest
 		Assert.True(shells[0].GetComponent<Rigidbody>().velocity.x > 50);
 		Assert.True(shells[1].GetComponent<Rigidbody>().velocity.x < -50);
 		Assert.StartsWith("発射回数: 2", Text("ScoreText"));
+		var fall = shells[0].GetComponent<Rigidbody>().velocity.y;
+		Run("wait 1");
+		Assert.InRange(fall - shells[0].GetComponent<Rigidbody>().velocity.y, 29, 31); // the forecast's gravity
 		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
 	public void HittingTheFortressWinsHittingThePlayerLosesAndAPressRestarts()
 	{
-		Host.Start("toride", 2);
+		Start(2);
 		Fire();
 		Run("hit EnemyFortress shell(Clone)");
 		Assert.Equal(Win, Text("GameEndText"));
@@ -76,7 +88,7 @@ public class TorideStageTests : HostTest
 	[Fact]
 	public void FourQuickPressesPauseAPressResumesOrGoesToTheTitle()
 	{
-		Host.Start("toride", 1);
+		Start(1);
 		Run("press", "press", "press", "press");
 		Assert.True(Shown("PauseTitle") && Shown("PauseText") && Shown("PauseArrow") && Shown("Panel"));
 		Assert.Equal(0, Time.timeScale);
@@ -96,7 +108,7 @@ public class TorideStageTests : HostTest
 	[Fact]
 	public void AfterAResumeSlowPressesDoNotPause()
 	{
-		Host.Start("toride", 1);
+		Start(1);
 		Run("press", "press", "press", "press", "press");
 		for (int i = 0; i < 5; i++) Run("wait 1.5", "press");
 		Assert.False(cannon.isPause);
@@ -107,7 +119,7 @@ public class TorideStageTests : HostTest
 	public void TheLogHoldsTheHeaderAndARowForEachEvent()
 	{
 		titlescript.logStartFlag = true;
-		Host.Start("toride", 1);
+		Start(1);
 		Run("press", "press", "press", "press", "press");
 		Fire();
 		Run("hit EnemyFortress shell(Clone)", "press");
@@ -122,7 +134,7 @@ public class TorideStageTests : HostTest
 	[Fact]
 	public void TheForecastFollowsTheAngleUnlessTurnedOff()
 	{
-		Host.Start("toride", 1);
+		Start(1);
 		Run("wait 1");
 		var line = Get<LineRenderer>("ForecastLine");
 		var p = Find("Player").transform.position;
@@ -133,7 +145,7 @@ public class TorideStageTests : HostTest
 		Run("wait 1");
 		Assert.True(Find("landdot").transform.position.x > dot + 50);
 		forecast.forcastflag = false;
-		Host.Start("toride", 1);
+		Start(1);
 		Assert.Null(Find("ForecastLine"));
 		Assert.Null(Find("landdot"));
 		Run("wait 1");
@@ -143,7 +155,7 @@ public class TorideStageTests : HostTest
 	[Fact]
 	public void TheWallStandsUnlessFlatAndABallBreaksACubeIntoEight()
 	{
-		Host.Start("toride", 2);
+		Start(2);
 		Fire();
 		var wall = Get<AddCubeScript>("Wall");
 		int wide = (int)wall.hight + 2, cubes = 0;
@@ -156,7 +168,7 @@ public class TorideStageTests : HostTest
 		Assert.All(pieces, c => Assert.True(c.transform.parent == wall.transform && c.GetComponent<Rigidbody>().velocity.magnitude > 50));
 		Assert.Empty(Engine.Errors);
 		AddCubeScript.flatflag = true;
-		Host.Start("toride", 2);
+		Start(2);
 		Run("wait 0.1");
 		Assert.Null(Find("Wall"));
 		Assert.Equal(0, Count("cube2(Clone)"));
@@ -165,7 +177,7 @@ public class TorideStageTests : HostTest
 	[Fact]
 	public void TheTerrainIsShapedDentedAndWrittenBack()
 	{
-		Host.Start("toride", 1);
+		Start(1);
 		var data = Get<Terrain>("Terrain").terrainData;
 		Assert.Null(Find("Terrain2"));
 		Assert.Equal(0.3f, Heights(data).Cast<float>().Max(), 4);
@@ -195,7 +207,7 @@ public class TorideStageTests : HostTest
 	public void ShellsAndExplosionsAreRemoved()
 	{
 		AddCubeScript.flatflag = true;
-		Host.Start("toride", 2);
+		Start(2);
 		Fire();
 		Run("hit shell(Clone) Floor");
 		Assert.Equal(1, Count("explosion(Clone)"));
@@ -213,7 +225,7 @@ public class TorideStageTests : HostTest
 	public void ShellsOnShellsExplodeThePartWinsAndTheOtherTerrainCanBeKept()
 	{
 		AddCubeScript.flatflag = true;
-		Host.Start("toride", 2);
+		Start(2);
 		Fire();
 		var shells = Shells();
 		Engine.Hit(shells[0], shells[1]);
@@ -226,7 +238,7 @@ public class TorideStageTests : HostTest
 		Run("hit EnemyWall shell(Clone)");
 		Assert.Equal(Win, Text("GameEndText"));
 		TerranSwitch.terranswich = true;
-		Host.Start("toride", 1);
+		Start(1);
 		Assert.Null(Find("Terrain"));
 		Assert.NotNull(Find("Terrain2"));
 		Fire();

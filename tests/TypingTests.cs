@@ -70,7 +70,7 @@ public class TypingTests : HostTest
 		foreach (var c in words[0]) Pick(c);
 		Assert.Equal(words[1], Theme);
 		foreach (var c in words[1]) Pick(c);
-		Assert.True(Shown("EndText"));
+		Assert.Contains("EndText: おわり", Host.Show());
 		Assert.Equal(0, Count("StringButton00"));
 		Run("press");
 		Assert.NotNull(Find("StartButton"));

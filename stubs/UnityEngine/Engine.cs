@@ -57,7 +57,8 @@ namespace UnityEngine
 			Resources.Clear(); Errors.Clear(); ClearInput();
 			Scenes = new Action[0]; SceneNames = new string[0];
 			building = false; pendingLoad = null; loadedLevel = 0; Quitted = false;
-			Time.Reset(); GUI.matrix = Matrix4x4.identity; Random.InitState(0);
+			Time.Reset(); GUI.matrix = Matrix4x4.identity;
+			Random.InitState(Environment.TickCount); Physics.gravity = new Vector3(0, -9.81f, 0);
 		}
 
 		/// <summary>Builds objects as a loaded scene: their scripts get Awake once all are built.</summary>

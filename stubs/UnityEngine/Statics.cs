@@ -86,9 +86,11 @@ namespace UnityEngine
 	}
 
 	/// <summary>No collision detection: bodies move by their velocity, gravity and forces.</summary>
-	static class Physics
+	public static class Physics
 	{
 		const float Gravity = -9.81f;
+		/// <summary>The project's 3D gravity, which Rigidbody bodies fall by.</summary>
+		public static Vector3 gravity { get; set; } = new Vector3(0, Gravity, 0);
 
 		internal static void Step(List<GameObject> objects, float dt)
 		{
@@ -98,7 +100,7 @@ namespace UnityEngine
 				if (body != null)
 				{
 					var v = body.velocity + body.force / body.mass * dt;
-					if (body.useGravity) v.y += Gravity * dt;
+					if (body.useGravity) v += gravity * dt;
 					body.force = Vector3.zero;
 					body.velocity = v;
 					go.transform.position += v * dt;
