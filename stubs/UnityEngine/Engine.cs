@@ -58,7 +58,7 @@ namespace UnityEngine
 			Scenes = new Action[0]; SceneNames = new string[0];
 			building = false; pendingLoad = null; loadedLevel = 0; Quitted = false;
 			Time.Reset(); GUI.matrix = Matrix4x4.identity;
-			Random.InitState(Environment.TickCount); Physics.gravity = new Vector3(0, -9.81f, 0);
+			Random.InitState(Environment.TickCount); Physics.Reset();
 		}
 
 		/// <summary>Builds objects as a loaded scene: their scripts get Awake once all are built.</summary>

@@ -92,6 +92,8 @@ namespace UnityEngine
 		/// <summary>The project's 3D gravity, which Rigidbody bodies fall by.</summary>
 		public static Vector3 gravity { get; set; } = new Vector3(0, Gravity, 0);
 
+		internal static void Reset() => gravity = new Vector3(0, Gravity, 0);
+
 		internal static void Step(List<GameObject> objects, float dt)
 		{
 			foreach (var go in objects.Where(o => o.Alive))
