@@ -38,7 +38,7 @@ public class PauseScript : MonoBehaviour {
 			} 
 			else if (2<=time && time<4) {
 				transform.localPosition = new Vector3 (-180f, -114f, 0f);
-				if(Input.GetButtonDown ("Fire1")){
+				if(Input.GetButtonUp ("Fire1")){
 					Application.LoadLevel(0);
 				}
 			} else {

@@ -98,9 +98,7 @@ public class TorideStageTests : HostTest
 		Run("press", "press", "press", "press", "wait 2.5");
 		Assert.True(Shown("PauseTitle"));
 		Assert.Equal(-114, Find("PauseArrow").transform.localPosition.y);
-		// The press goes down here; its release would then be read by the title itself.
-		Engine.ButtonsDown.Add("Fire1");
-		Engine.Frame();
+		Run("press", "wait 1");
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Empty(Engine.Errors);
 	}
