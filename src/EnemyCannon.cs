@@ -80,8 +80,8 @@ public class EnemyCannon : MonoBehaviour {
 
 				GameObject cloneObj = (GameObject)Instantiate (cannonPrefab, transform.position, transform.rotation); //弾アタッチ
 				// Translate reads the vector in the shell's local axes; it moves the shell 22
-				// units before the force is applied.
-				cloneObj.transform.Translate(cloneObj.transform.up * 22);
+				// units along the barrel before the force is applied.
+				cloneObj.transform.Translate(Vector3.up * 22);
 
 				enemypowervalue = Random.Range (valuepowmin, valuepowmax); //ランダムで値を変更
 				// The force is the random power times 70, e.g. 75 gives 5250 along the barrel's

@@ -110,9 +110,9 @@ public class VSPlayer2 : MonoBehaviour {
 	void Attack()
 	{
 		obj = Instantiate( cannonPrefab, transform.position, transform.rotation ) as GameObject;
-		// Translate moves along obj.transform.up in local space, so the direction is applied
-		// twice; the shell still starts away from the barrel's own collider.
-		obj.transform.Translate(obj.transform.up*22);
+		// Translate reads the vector in local space, so the shell starts 22 units along the
+		// barrel, away from the barrel's own collider.
+		obj.transform.Translate(Vector3.up*22);
 		obj.GetComponent<Rigidbody>().velocity = transform.up * value * 2;
 		// Jumps straight to 5, so Attack runs only once; the next press gives 6 and the reset.
 		pushflag = 5;

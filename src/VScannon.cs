@@ -115,7 +115,7 @@ public class VScannon : MonoBehaviour {
 	void Attack()
 	{
 		obj = Instantiate( cannonPrefab, transform.position, transform.rotation ) as GameObject;
-		obj.transform.Translate(obj.transform.up*22);
+		obj.transform.Translate(Vector3.up*22);
 		obj.GetComponent<Rigidbody>().velocity = transform.up * value * 2;
 		// Setting 5 means the shot fires once; one more press gives 6 and resets.
 		pushflag = 5;

@@ -120,7 +120,7 @@ public class cannon : MonoBehaviour {
 			{
 				GameObject obj = Instantiate( cannonPrefab, transform.position, transform.rotation ) as GameObject;//自身の位置、向きで砲弾生成
 				// The shell starts 17 units along the barrel, clear of the cannon.
-				obj.transform.Translate(obj.transform.up*17);//砲弾の座標
+				obj.transform.Translate(Vector3.up*17);//砲弾の座標
 				// value runs from 50 to 60, so the speed runs from 100 to 120.
 				obj.GetComponent<Rigidbody>().velocity = transform.up * value * 2;//砲弾の制御、自身の向きから速度を生成
 

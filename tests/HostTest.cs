@@ -42,6 +42,15 @@ public abstract class HostTest : IDisposable
 
 	protected static int Count(string name) => Engine.Scene.Count(o => o.name == name);
 
+	/// <summary>A shell starts along its gun's barrel and flies on along it, so its offset from the
+	/// gun stays square to the barrel but for the drop that gravity adds.</summary>
+	protected static void AssertAlongTheBarrel(GameObject shell, string gun, float drop)
+	{
+		var d = shell.transform.position - Find(gun).transform.position;
+		var up = shell.transform.up;
+		Assert.InRange(d.x * up.y - d.y * up.x, -drop, drop);
+	}
+
 	/// <summary>A private field of a script, read as the inspector's debug view shows it.</summary>
 	protected static object Field(object script, string field) =>
 		script.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(script);

@@ -52,6 +52,8 @@ public class TorideStageTests : HostTest
 		Assert.Equal(2, shells.Length);
 		Assert.True(shells[0].GetComponent<Rigidbody>().velocity.x > 50);
 		Assert.True(shells[1].GetComponent<Rigidbody>().velocity.x < -50);
+		AssertAlongTheBarrel(shells[0], "Player", 1);
+		AssertAlongTheBarrel(shells[1], "EnemyFortress", 1);
 		Assert.StartsWith("発射回数: 2", Text("ScoreText"));
 		var fall = shells[0].GetComponent<Rigidbody>().velocity.y;
 		Run("wait 1");

@@ -30,6 +30,8 @@ public class TorideVersusTests : HostTest
 		Run("press", "wait 0.5");
 		var shells = Engine.Scene.Where(o => o.name == "shell(Clone)").Select(o => o.GetComponent<Rigidbody>().velocity).ToList();
 		Assert.True(shells.Count == 2 && shells[0].x > 0 && shells[1].x < 0);
+		AssertAlongTheBarrel(Engine.Scene.First(o => o.name == "shell(Clone)"), "Player1", 5);
+		AssertAlongTheBarrel(Engine.Scene.Last(o => o.name == "shell(Clone)"), "Player2", 5);
 		Assert.Equal("角度22.9°\n強さ90.0", Text("powerText2"));
 		Run("press");
 		Assert.InRange(Find("Player1").transform.eulerAngles.z, 270f, 271f);
