@@ -110,8 +110,11 @@ public class TorideStageTests : HostTest
 	{
 		Start(1);
 		Run("press", "press", "press", "press", "press");
-		for (int i = 0; i < 5; i++) Run("wait 1.5", "press");
-		Assert.False(cannon.isPause);
+		for (int i = 0; i < 5; i++)
+		{
+			Run("wait 1.5", "press");
+			Assert.False(cannon.isPause);
+		}
 		Assert.False(Shown("PauseTitle"));
 	}
 
