@@ -142,6 +142,7 @@ public class MakeLog : MonoBehaviour {
         sw.Write((Time.timeSinceLevelLoad - PushPastTime).ToString("f3"));
         sw.Write(",");
 
+        sw.Write(",");
         sw.Write(row);
         sw.Write(",");
 

@@ -32,9 +32,10 @@ public class OptionScript : MonoBehaviour {
 		} else if(4<=time && time<6) {
 			transform.localPosition = new Vector3(-255f,-170f,0f);
 		} else {
-			// Resetting here leaves time just past 6 for one frame, so a release in that frame
-			// picks nothing.
+			// Resetting here moves the cursor back to the first option, which a release in this
+			// frame picks.
 			time = 0;
+			transform.localPosition = new Vector3(-255f,50f,0f);
 		}
 		
 		if (Input.GetButtonUp ("Fire1")) {

@@ -5,7 +5,7 @@ public class PushCountScript : MonoBehaviour {
 	public static int PushCount;
 	public static bool LunchPushFlag;
 	/// <summary>
-	/// 1000 slots means press number 1000 runs past the end of the array.
+	/// The 1000 slots are used in turn, so press number 1000 wraps round to the first.
 	/// </summary>
 	private float[] Pushtime = new float[1000];
 
@@ -30,9 +30,9 @@ public class PushCountScript : MonoBehaviour {
 				LunchPushFlag = true;
 			}
 
-			Pushtime[PushCount] = Time.time;
+			Pushtime[PushCount % 1000] = Time.time;
 			// Three presses within 4 seconds count as a rapid-press pause trigger.
-			if(PushCount > 3 && (Pushtime[PushCount] - Pushtime[PushCount-3]) < 4)
+			if(PushCount > 3 && (Pushtime[PushCount % 1000] - Pushtime[(PushCount-3) % 1000]) < 4)
 			{
 				Pause();
 			}

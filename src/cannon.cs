@@ -94,16 +94,15 @@ public class cannon : MonoBehaviour {
 
 			totalpushcount++;
 			pausePushCount++;
-			// The array has 500 slots, and the index counts up across the whole session without
-			// resetting.
-			pushtime[totalpushcount] = Time.time;
+			// The array's 500 slots are used in turn, so a long stage wraps round to the first.
+			pushtime[totalpushcount % 500] = Time.time;
 
 			if(Log && totalpushcount % 2 == 1 && isGameEnd == false)
 			{
 				SendMessage("Push");
 			}
 			// Four presses within four seconds, counted afresh after a resume, open the pause menu.
-			if(pausePushCount > 3 && (pushtime[totalpushcount] - pushtime[totalpushcount - 3]) < 4)
+			if(pausePushCount > 3 && (pushtime[totalpushcount % 500] - pushtime[(totalpushcount - 3) % 500]) < 4)
 			{
 				isPause = true;
 				if(Log)
