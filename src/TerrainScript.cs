@@ -130,7 +130,7 @@ public class TerrainScript : MonoBehaviour {
 			for (j = 0 ; j <= n / 2 ; j++)
 			{
 				// 乱数部分 : 位相成分をランダムに
-				pha = 2.0f * 3.1415927f * UnityEngine.Random.value / subharm;
+				pha = 2.0f * Mathf.PI * UnityEngine.Random.value / subharm;
 
 				// 大きさ分布 : 空間周波数で正規化
 				if (i >= 1 && j >= 1)
@@ -138,7 +138,7 @@ public class TerrainScript : MonoBehaviour {
 					// Amplitude falls as (i²+j²)^(-(h+1)/2); a larger h means a smoother surface.
 					// Any row or column with i or j at 0 gets no energy, which removes the DC
 					// term.
-					rho = Mathf.Pow((float)(i*i+j*j),-(h+1)/2) * gauss1(n_rand,gauss_add,gauss_fac);
+					rho = Mathf.Pow(i*i+j*j,-(h+1)/2) * gauss1(n_rand,gauss_add,gauss_fac);
 				}
 				else
 				{
@@ -170,7 +170,7 @@ public class TerrainScript : MonoBehaviour {
 			for (j = 1 ; j < n / 2 ; j++)
 			{
 				// 乱数部分 : 位相成分をランダムに
-				pha = 2.0f * 3.1415927f * UnityEngine.Random.value / subharm;
+				pha = 2.0f * Mathf.PI * UnityEngine.Random.value / subharm;
 
 				// 大きさ分布 : 空間周波数で正規化
 				rho = Mathf.Pow(i*i+j*j,-(h+1)/2) * gauss1(n_rand,gauss_add,gauss_fac);
@@ -218,8 +218,8 @@ public class TerrainScript : MonoBehaviour {
 		{
 			for(j=0;j<m/2;j++)
 			{
-				float th = Mathf.Cos(j*3.1415927f/(m/2));
-				float ph = Mathf.Sin(j*3.1415927f/(m/2))*sign;
+				float th = Mathf.Cos(j*Mathf.PI/(m/2));
+				float ph = Mathf.Sin(j*Mathf.PI/(m/2))*sign;
 				for(i=m;i<=n;i+=m)
 				{
 					ii=i+(j-m);
@@ -265,7 +265,7 @@ public class TerrainScript : MonoBehaviour {
 	void fft2(float[,] ar, float[,] ai, int n, int sign)
 	{
 		// nb is passed along, but fft1 never reads it.
-		int nb=(int)(Mathf.Log((float)n)/Mathf.Log(2.0f));
+		int nb=(int)(Mathf.Log(n)/Mathf.Log(2.0f));
 
 		float[] br = new float[n];
 		float[] bi = new float[n];
