@@ -188,7 +188,7 @@ public class BardFly : MonoBehaviour {
 			System.IO.FileInfo Fi = new System.IO.FileInfo (Application.dataPath + "Log.csv");
 			SW = Fi.AppendText();
 
-			SW.WriteLine(Time.time.ToString( "f2" ) + "," + GameTime.ToString( "f2" ) + "," + PushDeltaTime.ToString( "f2" ) + "," + pushcount + "," + HitSound.hitcount + "," + CreateObj.DokanYPps + "," + CreateObj.DokanCount );
+			SW.WriteLine(Time.time.ToString( "f2" ) + "," + GameTime.ToString( "f2" ) + "," + PushDeltaTime.ToString( "f2" ) + "," + pushcount + "," + HitSound.hitcount + "," + CreateObj.DokanYPos + "," + CreateObj.DokanCount );
 			SW.Flush();
 			SW.Close();
 		}

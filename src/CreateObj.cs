@@ -11,7 +11,7 @@ public class CreateObj : MonoBehaviour {
 
 	private bool flag; //ゲーム終了時処理
 
-	public static float DokanYPps; //最後に生成した土管の高さ
+	public static float DokanYPos; //最後に生成した土管の高さ
 	public static int DokanCount; //この回に生成した土管の数
 
  void Start () {
@@ -44,7 +44,7 @@ public class CreateObj : MonoBehaviour {
  //土管を生成してプレイヤーのログに渡す
  void Dokan(Vector3 pos, Quaternion rot){
  		Instantiate(prefab,pos,rot);
- 		DokanYPps = pos.y;
+ 		DokanYPos = pos.y;
  		DokanCount++;
  		GameObject.Find("Player").SendMessage("DokanCreate");
  }

@@ -98,7 +98,7 @@ public class BardFlyTests : HostTest
 		Assert.Equal("1", rows[3][3]);
 		Assert.Equal(4, rows[3].Length);
 		Assert.Equal(5, rows[4].Length);
-		Assert.Equal(new[] { "1", "1", CreateObj.DokanYPps.ToString(), "2" }, rows[5][3..]);
+		Assert.Equal(new[] { "1", "1", CreateObj.DokanYPos.ToString(), "2" }, rows[5][3..]);
 		Assert.Equal(6, rows.Length);
 	}
 }
