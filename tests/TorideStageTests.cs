@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Toride scenes 1 (terrain) and 2 (wall): jobs T3..T10.</summary>
+/// <summary>Toride scenes 1 (terrain) and 2 (wall).</summary>
 public class TorideStageTests : HostTest
 {
 	const string Win = "ヒット！\nあなたの勝ちです";
