@@ -52,8 +52,7 @@ public class TerrainCreate : MonoBehaviour
 		void generateHeightmap(int x,int y,int size,float tl,float tr,float bl,float br) {
 			// Integer halving goes 32, 16, 8, 4, 2, 1, 0; only the size-0 calls write a cell.
 			if (size < MINSIZE) { //最小サイズより小さくなったら平均値のみで設定して終わる
-					float temp = (tl+tr+bl+br)/4;
-					gene_map[x,y]=temp;   
+					gene_map[x,y]=(tl+tr+bl+br)/4;   
 			} else { 
 					// The centre is the corner average plus noise, clamped to 0..1; edge midpoints
 					// are plain averages.
